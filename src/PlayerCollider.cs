@@ -62,7 +62,7 @@ public class PlayerCollider : MonoBehaviour {
 		// The end screen is spawned at a fixed world position.
 		Instantiate (endSpace, new Vector3 (-350f, -43f, -174f), Quaternion.identity);
 		GameObject.Find ("Uniduino").GetComponent<uniduinoLogic> ().gameOver ();
-		StopCoroutine ("task");
+		StopCoroutine ("Regen");
 	}
 
 	IEnumerator damage(){

@@ -149,15 +149,15 @@ public class shot01 : MonoBehaviour {
 
 		Vector3 forward = OVRCamera.transform.forward;
 
-		Vector3 cross = difpos - forward;
+		Vector3 cross = Vector3.Cross (forward, difpos);
 
 
 
 		// Elevation is the angle between the offset and its flat projection, 0 to 90.
 		upperangle = Vector3.Angle (new Vector3 (difpos.x, 0, difpos.z), difpos);
 		
-		// The sign of the horizontal angle comes from the x of difpos minus forward.
-		if (cross.x >= 0) {
+		// The sign of the horizontal angle comes from the y of forward cross difpos: positive is right.
+		if (cross.y >= 0) {
 			angle = Vector3.Angle (new Vector3 (forward.x, 0, forward.z), new Vector3 (difpos.x, 0, difpos.z));
 		} 
 		else {
