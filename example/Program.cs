@@ -45,6 +45,7 @@ public static class Program {
 			}
 			Host.Step (dt);
 			Input.held.Clear ();
+			targets = UnityEngine.Object.FindObjectsOfType<WorldViewtoPortView1> ();
 			missiles.UnionWith (UnityEngine.Object.FindObjectsOfType<MyBulletGo1> ());
 			Show ("stage", gen.stage);
 			Show ("enemies alive, locked", targets.Length + ", " + targets.Count (t => t.locked));
