@@ -47,7 +47,7 @@ public class EnemyMove : MonoBehaviour {
 	}
 
 	string getRandomCource(){
-		int type = Random.Range (0, 6);
+		int type = Random.Range (0, 7);
 		string vector;
 
 		// Each name must match an iTweenPath name in the scene.

@@ -12,19 +12,19 @@ public class LockOnEdge : MonoBehaviour
 	public void OnEnable()
 	{
 		Renderer renderer = GetComponentInChildren<Renderer>();
-		int materialsCount = renderer.materials.Length;
-		Material[] mats = renderer.materials;
+		int materialsCount = renderer.sharedMaterials.Length;
+		Material[] mats = renderer.sharedMaterials;
 		System.Array.Resize(ref mats, materialsCount + 1);
 		mats[materialsCount] = edge;
-		renderer.materials = mats;
+		renderer.sharedMaterials = mats;
 	}
 	
 	public void OnDisable()
 	{
 		Renderer renderer = GetComponentInChildren<Renderer>();
-		int materialsCount = renderer.materials.Length;
-		Material[] mats = renderer.materials;
+		int materialsCount = renderer.sharedMaterials.Length;
+		Material[] mats = renderer.sharedMaterials;
 		System.Array.Resize(ref mats, materialsCount - 1);
-		renderer.materials = mats;
+		renderer.sharedMaterials = mats;
 	}
 }

@@ -40,8 +40,9 @@ public class audioManager : MonoBehaviour {
 		if(clear){
 			song.Play();
 		
+		}else{
+			song.Stop();
 		}
-		song.Stop();
 
 	}
 }

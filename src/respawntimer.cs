@@ -36,7 +36,7 @@ public class respawntimer : MonoBehaviour {
 			hitrange.GetComponent<PlayerCollider>().regen();
 			hitrange.GetComponent<PlayerCollider>().gameEneded = false;
 			gmobj.GetComponent<EnemyGenerator>().shootable = true;
-			Destroy(this.gameObject);
+			enabled = false;
 			StartCoroutine("task");
 		}
 	}

@@ -67,12 +67,13 @@ public class uniduinoLogic : MonoBehaviour {
 	void Update () {
 
 		// Flags are cleared each frame and rebuilt only from bullets that exist now.
+		bool motorOn = right || left || upper || back;
 		directionReset ();
 
 		int num = bulletParent.transform.childCount;
-		// With no bullets vibrate is not called, so the pins keep whatever state they were last
-		// given.
-		if (num != 0) {
+		// With no bullets vibrate is called only once after a direction motor was on, so it stops;
+		// otherwise the pins keep whatever state they were last given.
+		if (num != 0 || motorOn) {
 			GameObject[] bullets = new GameObject[num];
 			for( int i= 0; i < num; i++){
 				bullets[i] = bulletParent.transform.GetChild(i).gameObject;
@@ -136,6 +137,8 @@ public class uniduinoLogic : MonoBehaviour {
 	}
 
 	public void damage(){
+		// The pulse is left whole when the bullet that hit was the last one.
+		directionReset ();
 		StartCoroutine ("damaged");
 	}
 
@@ -155,6 +158,7 @@ public class uniduinoLogic : MonoBehaviour {
 		arduino.digitalWrite (5, Arduino.LOW);
 	}
 	public void gameOver(){
+		directionReset ();
 		StartCoroutine ("gameover");
 	}
 

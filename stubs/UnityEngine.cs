@@ -140,6 +140,7 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Component {
 		internal bool enabledSent, started;
+		public bool enabled = true;
 
 		public void StartCoroutine (string methodName) { Host.Run (this, methodName, (IEnumerator)Host.Call (this, methodName, null)); }
 		public void StartCoroutine (IEnumerator routine) { Host.Run (this, null, routine); }
@@ -196,6 +197,7 @@ namespace UnityEngine {
 		}
 
 		public Material[] materials { get { return (Material[])mats.Clone (); } set { mats = value; } }
+		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
 
 	public class LineRenderer : Renderer {

@@ -211,8 +211,9 @@ public class GameTests {
 		Run (0.1f);
 		var body = GameObject.Find ("HitRange").GetComponent<PlayerCollider> ();
 		var damage = GameObject.Find ("Damage").GetComponent<Renderer> ();
-		Shot (body.transform.position);
-		Run (0.02f);
+		// From above, so its motor is on before it hits: the hit pulse still runs whole.
+		Shot (body.transform.position + new Vector3 (1f, 4f, 0f));
+		Run (0.14f);
 		Assert.Equal (9, body.life);
 		Assert.Equal (2, damage.materials.Length);
 		Assert.True (body.GetComponent<AudioSource> ().isPlaying);
@@ -245,7 +246,6 @@ public class GameTests {
 		Assert.False (Gen.shootable);
 		Assert.All (motors, p => Assert.Equal (HIGH, Pins [p]));
 		Run (10.1f);
-		Assert.True (GameObject.Find ("EndSpace(Clone)") == null);
 		Assert.Equal (10, body.life);
 		Assert.Equal (10, body.shieldPoint);
 		Assert.True (Gen.shootable);
@@ -253,6 +253,7 @@ public class GameTests {
 		body.shieldPoint = 5;
 		Run (10f);
 		Assert.Equal (6, body.shieldPoint);
+		Assert.True (GameObject.Find ("EndSpace(Clone)") == null);
 	}
 
 	[Fact]
@@ -319,6 +320,14 @@ public class GameTests {
 		Assert.All (motors.Append (13), p => Assert.Equal (LOW, Pins [p]));
 		Assert.False (GameObject.Find ("MusicBoss").GetComponent<AudioSource> ().isPlaying);
 		Assert.True (boss == null);
+		// A manager that holds the clear track starts it on the clear.
+		var clearSong = new GameObject ("MusicClear");
+		clearSong.AddComponent<AudioSource> ();
+		clearSong.AddComponent<audioManager> ().clear = true;
+		Run (0.02f);
+		Assert.False (clearSong.GetComponent<AudioSource> ().isPlaying);
+		clearSong.GetComponent<audioManager> ().cleared ();
+		Assert.True (clearSong.GetComponent<AudioSource> ().isPlaying);
 
 		Scenes.Range ();
 		Run (0.02f);
@@ -341,9 +350,12 @@ public class GameTests {
 		Run (0.06f);
 		Assert.Equal (new [] { HIGH, HIGH, LOW, LOW }, motors.Select (p => Pins [p]));
 		foreach (GameObject shot in first) Object.Destroy (shot);
-		Shot (head + new Vector3 (0f, 0f, -20f));
-		Shot (head + new Vector3 (-20f, 0f, 0f));
+		var second = new [] { Shot (head + new Vector3 (0f, 0f, -20f)), Shot (head + new Vector3 (-20f, 0f, 0f)) };
 		Run (0.06f);
 		Assert.Equal (new [] { LOW, LOW, HIGH, HIGH }, motors.Select (p => Pins [p]));
+		// The motors stop once the last shot is gone.
+		foreach (GameObject shot in second) Object.Destroy (shot);
+		Run (0.04f);
+		Assert.All (motors, p => Assert.Equal (LOW, Pins [p]));
 	}
 }
