@@ -66,8 +66,8 @@ public class uniduinoLogic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Flags are cleared each frame and rebuilt only from bullets that exist now.
 		bool motorOn = right || left || upper || back;
+		// Flags are cleared each frame and rebuilt only from bullets that exist now.
 		directionReset ();
 
 		int num = bulletParent.transform.childCount;
