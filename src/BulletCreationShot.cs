@@ -33,8 +33,8 @@ public class BulletCreationShot : MonoBehaviour {
 				// A random direction scaled to length 20 puts each spawn 20 units from the player,
 				// never below it, since y is at least 0.
 				Vector3 norm = new Vector3 (x, y, z).normalized;
-				float Scholar = 20.0f;
-				Vector3 createPosition = new Vector3 (px + norm.x * Scholar, py + norm.y * Scholar, pz + norm.z * Scholar);
+				float distance = 20.0f;
+				Vector3 createPosition = new Vector3 (px + norm.x * distance, py + norm.y * distance, pz + norm.z * distance);
 
 				Instantiate (bullet, createPosition, Quaternion.identity);
 				

@@ -48,38 +48,38 @@ public class EnemyMove : MonoBehaviour {
 
 	string getRandomCource(){
 		int type = Random.Range (0, 7);
-		string vector;
+		string path;
 
 		// Each name must match an iTweenPath name in the scene.
 		switch(type){
 		case 0:
-			vector = "New Path 1";
+			path = "New Path 1";
 			break;
 
 		case 1:
-			vector = "Oribit1";		
+			path = "Oribit1";		
 			break;
 		case 2:
-			vector = "PathThrough";		
+			path = "PathThrough";		
 			break;
 		case 3:
-			vector = "Circle";		
+			path = "Circle";		
 			break;
 		case 4:
-			vector = "sincurbe";
+			path = "sincurbe";
 			break;
 		case 5:
-			vector = "trunade";
+			path = "trunade";
 			break;
 		case 6:
-			vector = "AvobeOrbit";
+			path = "AvobeOrbit";
 			break;
 
 		default :
-			vector =  "New Path 1";
+			path =  "New Path 1";
 			break;
 		}
 
-		return vector;
+		return path;
 	}
 }

@@ -144,8 +144,8 @@ public class shot01 : MonoBehaviour {
 	/// </summary>
 	void getDirection(){
 
-		Vector3 origin = OVRCamera.transform.position;
-		Vector3 difpos = this.origin - origin;
+		Vector3 cameraPosition = OVRCamera.transform.position;
+		Vector3 difpos = origin - cameraPosition;
 
 		Vector3 forward = OVRCamera.transform.forward;
 

@@ -70,12 +70,12 @@ public class uniduinoLogic : MonoBehaviour {
 		// Flags are cleared each frame and rebuilt only from bullets that exist now.
 		directionReset ();
 
-		int num = bulletParent.transform.childCount;
+		int bulletCount = bulletParent.transform.childCount;
 		// With no bullets vibrate is called only once after a direction motor was on, so it stops;
 		// otherwise the pins keep whatever state they were last given.
-		if (num != 0 || motorOn) {
-			GameObject[] bullets = new GameObject[num];
-			for( int i= 0; i < num; i++){
+		if (bulletCount != 0 || motorOn) {
+			GameObject[] bullets = new GameObject[bulletCount];
+			for( int i= 0; i < bulletCount; i++){
 				bullets[i] = bulletParent.transform.GetChild(i).gameObject;
 				int direction = bullets[i].GetComponent<shot01> ().direction;
 				// Direction 0 and unknown values set no motor.
