@@ -18,7 +18,7 @@ public class SwordCreation : MonoBehaviour {
 						float cy = Random.Range (-30, 30);
 						float cz = Random.Range (-30, 30);
 						
-						Instantiate (sword, new Vector3 ((float)x, 5.0f, (float)z), 
+						Instantiate (sword, new Vector3 (x, 5.0f, z), 
 				         Quaternion.Euler((180f - cx), cy, cz));
 				}
 		

@@ -208,7 +208,6 @@ public class EnemyGenerator : MonoBehaviour {
 	/// </summary>
 	IEnumerator stage9(){
 		stage = 9;
-		int max = 5;
 		audioN.GetComponent<audioManager> ().boss ();
 		audioB.GetComponent<audioManager> ().boss ();
 
