@@ -36,8 +36,7 @@ public class CollideDestory : MonoBehaviour {
 
 			Destroy (Bullet.gameObject);
 			life = life -1;
-			// Exact test: the explosion and one kill count happen only on the hit that brings life
-			// to zero.
+			// The explosion and one kill count happen only on the hit that brings life to zero.
 			if(life == 0){
 
 				Instantiate(explode, transform.position, Quaternion.identity);

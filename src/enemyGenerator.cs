@@ -40,7 +40,7 @@ public class EnemyGenerator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Does nothing unless gameStarted is already true. Otherwise it starts stage 1 and the clock.
+	/// Does nothing unless gameStarted is already true. Then it starts stage 1 and the clock.
 	/// </summary>
 	public void start(){
 
